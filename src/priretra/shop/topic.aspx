@@ -1,0 +1,50 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeFile="topic.aspx.cs" Inherits="priretra_shop_topic" %>
+<html>
+<head runat="server">
+    <title>专题管理</title>
+    <script type="text/javascript">
+    function SelectAll(checked) {
+        var boxes = document.getElementsByTagName("input");
+        for (var i = 0; i < boxes.length; i++) {
+            if (boxes[i].type == "checkbox" && boxes[i].id.indexOf("CheckBox1") >= 0) boxes[i].checked = checked;
+        }
+    }
+    </script>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <a href="topic_add.aspx">添加专题</a>
+        <asp:GridView ID="GridView1" runat="server" AutoGenerateColumns="False" AllowPaging="True" PageSize="10" AllowSorting="True" OnRowDataBound="GridView1_RowDataBound" OnSorting="GridView1_Sorting">
+            <PagerSettings Visible="False" />
+            <Columns>
+                <asp:TemplateField>
+                    <HeaderTemplate><asp:CheckBox ID="CheckBox1" runat="server" /></HeaderTemplate>
+                    <ItemTemplate><asp:CheckBox ID="CheckBox1" runat="server" /></ItemTemplate>
+                </asp:TemplateField>
+                <asp:BoundField DataField="topic" HeaderText="专题名称" SortExpression="topic" />
+                <asp:TemplateField HeaderText="显示">
+                    <ItemTemplate><a href='topic.aspx?action=<%# (bool)Eval("visible") ? "yes1" : "no1" %>&amp;tid=<%# Eval("topicid") %>'><img src='../images/<%# (bool)Eval("visible") ? "yes" : "no" %>.gif' border="0" /></a></ItemTemplate>
+                </asp:TemplateField>
+                <asp:BoundField DataField="isnew" HeaderText="最新" />
+                <asp:BoundField DataField="topicid" />
+                <asp:TemplateField HeaderText="操作">
+                    <ItemTemplate>
+                        <a href='topic_add.aspx?tid=<%# Eval("topicid") %>'>修改</a>
+                        <a href='topic_add02.aspx?tid=<%# Eval("topicid") %>'>商品</a>
+                        <a href='topic_add03.aspx?tid=<%# Eval("topicid") %>'>介绍</a>
+                        <a href='topic.aspx?action=del&amp;tid=<%# Eval("topicid") %>' onclick="return confirm('确定要删除吗？');">删除</a>
+                    </ItemTemplate>
+                </asp:TemplateField>
+            </Columns>
+        </asp:GridView>
+        <asp:LinkButton ID="btnFirst" runat="server" OnClick="PagerButtonClick">首页</asp:LinkButton>
+        <asp:LinkButton ID="btnPrev" runat="server" OnClick="PagerButtonClick">上一页</asp:LinkButton>
+        <asp:LinkButton ID="btnNext" runat="server" OnClick="PagerButtonClick">下一页</asp:LinkButton>
+        <asp:LinkButton ID="btnLast" runat="server" OnClick="PagerButtonClick">尾页</asp:LinkButton>
+        转到 <asp:DropDownList ID="ddlCurrentPage" runat="server" AutoPostBack="True" OnSelectedIndexChanged="DropDownList1_SelectedIndexChanged"></asp:DropDownList> 页
+        <asp:Label ID="LblCurrentIndex" runat="server"></asp:Label>
+        <asp:Label ID="LblPageCount" runat="server"></asp:Label>
+        <asp:Label ID="LblRecordCount" runat="server"></asp:Label>
+    </form>
+</body>
+</html>
