@@ -218,7 +218,7 @@ public partial class priretra_shop_topic_add02 : System.Web.UI.Page
         }
         if (propinpai.SelectedValue.ToString() != "0")
         {
-            sqlShoperate += " and typeid=" + NumberValue(propinpai.SelectedValue) + "";
+            sqlShoperate += " and propinpai=" + NumberValue(propinpai.SelectedValue) + "";
         }
         if (re.replace(keyname.Value.ToString()) != "")
         {
