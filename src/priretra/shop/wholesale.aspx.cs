@@ -132,7 +132,7 @@ public partial class priretra_shop_wholesale : System.Web.UI.Page
                     DataTable dt = new DataTable();
                     if (rankids.Length > 0)
                     {
-                        Sqlstr = "select top 1 * from DB_Memberank where rankid in(" + rankids + ")";
+                        Sqlstr = "select * from DB_Memberank where rankid in(" + rankids + ")";
                         dt = access.GreatDs(Sqlstr).Tables[0];
                     }
                     if (dt.Rows.Count > 0)
