@@ -36,9 +36,9 @@ public class TopicPagesTests
     {
         site.Sql("delete from DB_Topic");
         string page = site.Admin.Get("shop/topic_add.aspx");
-        page = site.Admin.Post("shop/topic_add.aspx", page, new() { ["topic"] = "夏季'特卖", ["picurl"] = "/summer.aspx", ["topicopen"] = "1", ["location"] = "0", ["isflash"] = "on", ["ImageButton1.x"] = "1", ["ImageButton1.y"] = "1" });
+        page = site.Admin.Post("shop/topic_add.aspx", page, new() { ["topic"] = "夏季'特卖", ["time1"] = "2027-06-01", ["time2"] = "2027-06-30", ["picurl"] = "/summer.aspx", ["topicopen"] = "1", ["location"] = "0", ["isflash"] = "on", ["ImageButton1.x"] = "1", ["ImageButton1.y"] = "1" });
         Assert.Contains("专题信息添加成功", page);
-        string tid = site.Sql("select topicid from DB_Topic where topic='夏季''特卖' and languages=1 and isflash=1");
+        string tid = site.Sql("select topicid from DB_Topic where topic='夏季''特卖' and time1='2027-06-01' and time2='2027-06-30' and languages=1 and isflash=1");
         Assert.Equal("/summer.aspx?topic_id=" + tid, site.Sql("select flashurl from DB_Flash where topicid=" + tid));
         Assert.Contains("夏季&#39;特卖", site.Admin.Get("shop/topic.aspx"));
     }
@@ -51,9 +51,9 @@ public class TopicPagesTests
         Assert.Contains("value=\"秋季\"", page);
         Assert.Contains("<option selected=\"selected\" value=\"1\">新窗口", page);
         Assert.Contains("id=\"isnew\" type=\"checkbox\" name=\"isnew\" checked=\"checked\"", page);
-        page = site.Admin.Post("shop/topic_add.aspx?tid=" + tid, page, new() { ["topic"] = "深秋", ["topicopen"] = "0", ["location"] = "1", ["visible"] = "on", ["ImageButton1.x"] = "1", ["ImageButton1.y"] = "1" });
+        page = site.Admin.Post("shop/topic_add.aspx?tid=" + tid, page, new() { ["topic"] = "深秋", ["time1"] = "2027-10-01", ["time2"] = "2027-10-31", ["topicopen"] = "0", ["location"] = "1", ["visible"] = "on", ["ImageButton1.x"] = "1", ["ImageButton1.y"] = "1" });
         Assert.Contains("专题信息修改成功", page);
-        Assert.Equal("深秋|0|0|1", site.Sql("select topic,topicopen,isnew,visible from DB_Topic where topicid=" + tid));
+        Assert.Equal("深秋|0|0|1|2027-10-01|2027-10-31", site.Sql("select topic,topicopen,isnew,visible,time1,time2 from DB_Topic where topicid=" + tid));
     }
 
     [Fact]
@@ -109,6 +109,15 @@ public class TopicPagesTests
         page = Products(tid, page, new() { ["lbLeft"] = "2", ["btnToRight"] = ">" });
         page = Products(tid, page, new() { ["lbLeft"] = "2", ["btnToRight"] = ">" });
         Assert.Single(System.Text.RegularExpressions.Regex.Matches(page.Substring(page.IndexOf("id=\"lbRight\"")), "<option value=\"2\">"));
+    }
+
+    [Fact]
+    public void SaveGoesBackToTheTopicNumberOnly()
+    {
+        string tid = Topic("引号");
+        var save = new Dictionary<string, string> { ["FCKeditor1"] = "", ["ImageButton1.x"] = "1", ["ImageButton1.y"] = "1" };
+        Assert.Contains("topic_add02.aspx?tid=0';", Products(tid + "'", site.Admin.Get("shop/topic_add02.aspx?tid=" + tid), save));
+        Assert.Contains("topic_add03.aspx?tid=0';", site.Admin.Post("shop/topic_add03.aspx?tid=" + tid + "'", site.Admin.Get("shop/topic_add03.aspx?tid=" + tid), save));
     }
 
     [Fact]

@@ -26,14 +26,21 @@ public class WholesaleTests
         Assert.Equal("2|1,2|1", site.Sql("select proid,rankid,visible from DB_Wholesale"));
         Assert.Equal("10|9.5\n100|7", site.Sql("select nums,prices from DB_sale order by nums"));
         Assert.Contains("牛仔裤", site.Admin.Get("shop/wholesale.aspx"));
+        site.Admin.Post("shop/addwholesale.aspx", page, new() { ["proname"] = "2", ["text"] = "", ["text1"] = "", ["ImageButton1.x"] = "1", ["ImageButton1.y"] = "1" });
+        Assert.Equal("1", site.Sql("select count(*) from DB_Wholesale where rankid=''"));
     }
 
     [Fact]
-    public void ViewShowsProductAndTiers()
+    public void ViewShowsAndEditUpdatesOffer()
     {
-        string page = site.Admin.Get("shop/addwholesale.aspx?wid=" + Offer());
+        string wid = Offer();
+        string page = site.Admin.Get("shop/addwholesale.aspx?wid=" + wid);
         Assert.Contains("<option value=\"2\">牛仔裤</option>", page);
         Assert.Contains("数量 10 价格 9.5", page);
+        Assert.Contains("name=\"visible\" checked=\"checked\"", page);
+        site.Admin.Post("shop/addwholesale.aspx?wid=" + wid, page, new() { ["proname"] = "2", ["rankid"] = "1", ["text"] = "50", ["text1"] = "8", ["ImageButton1.x"] = "1", ["ImageButton1.y"] = "1" });
+        Assert.Equal("2|1|0", site.Sql("select proid,rankid,visible from DB_Wholesale where wholesaleid=" + wid));
+        Assert.Equal("10|9.5\n50|8", site.Sql("select nums,prices from DB_sale where wholesaleid=" + wid + " order by nums"));
     }
 
     [Fact]

@@ -33,13 +33,19 @@ public class access
         return ds;
     }
     /// <summary>
-    /// 执行一条 SQL 语句
+    /// 执行一条 SQL 语句，values 依次填入语句中的 ? 参数
     /// </summary>
-    public static void DoSql(string sql)
+    public static void DoSql(string sql, params object[] values)
     {
         using (DbCommand cmd = Command(sql))
         using (cmd.Connection)
         {
+            foreach (object value in values)
+            {
+                DbParameter parameter = cmd.CreateParameter();
+                parameter.Value = value;
+                cmd.Parameters.Add(parameter);
+            }
             cmd.ExecuteNonQuery();
         }
     }

@@ -16,8 +16,8 @@ public partial class priretra_shop_addwholesale : System.Web.UI.Page
             Response.Write("<script language=javascript>window.top.location.href='../login.aspx';</script>");
             Response.End();
         }
-        ImageButton1.Attributes["onclick"] = "return CheckFrm()";
-        ImageButton1.Attributes["onclick"] = "return CheckSelect(true,'update');";
+        ImageButton1.Attributes["onclick"] = "if (!CheckFrm()) return false;";
+        ImageButton1.Attributes["onclick"] += "return CheckSelect(true,'update');";
         if (!IsPostBack)
         {
             Bind();
@@ -44,6 +44,7 @@ public partial class priretra_shop_addwholesale : System.Web.UI.Page
         dt1 = access.GreatDs(Sqlstr1).Tables[0];
         if (dt1.Rows.Count > 0)
         {
+            visible.Checked = (Boolean)dt1.Rows[0]["visible"];
             long proid;
             if (!long.TryParse(dt1.Rows[0]["proid"].ToString(), out proid))
             {
@@ -67,7 +68,8 @@ public partial class priretra_shop_addwholesale : System.Web.UI.Page
     }
     protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
-        if (Request.QueryString["wid"] != null)
+        long wid = 0;
+        if (Request.QueryString["wid"] != null && !long.TryParse(Request.QueryString["wid"], out wid))
         {
             return;
         }
@@ -90,7 +92,7 @@ public partial class priretra_shop_addwholesale : System.Web.UI.Page
             pointcount = 1;
         }
         string rankid = "";
-        foreach (string part in Request.Form["rankid"].ToString().Split(','))
+        foreach (string part in (Request.Form["rankid"] ?? "").Split(','))
         {
             long rank;
             if (long.TryParse(part.Trim(), out rank))
@@ -98,8 +100,17 @@ public partial class priretra_shop_addwholesale : System.Web.UI.Page
                 rankid = rankid.Length == 0 ? rank.ToString() : rankid + "," + rank;
             }
         }
-        string sqlinsert = "insert into DB_Wholesale(wholesaleid,proid,rankid,visible) values(" + pointcount + "," + proid + ",'" + rankid + "'," + visible.Checked + ")";
-        access.DoSql(sqlinsert);
+        if (Request.QueryString["wid"] != null)
+        {
+            pointcount = wid;
+            access.DoSql("update DB_Wholesale set proid=?,rankid=?,visible=? where wholesaleid=?", proid, rankid, visible.Checked, wid);
+            access.DoSql("update DB_sale set proid=? where wholesaleid=?", proid, wid);
+        }
+        else
+        {
+            string sqlinsert = "insert into DB_Wholesale(wholesaleid,proid,rankid,visible) values(" + pointcount + "," + proid + ",'" + rankid + "'," + visible.Checked + ")";
+            access.DoSql(sqlinsert);
+        }
 
         //添加子类型和价格的succ
         string[] nums = Request.Form["text"].Split(',');
@@ -124,6 +135,7 @@ public partial class priretra_shop_addwholesale : System.Web.UI.Page
         }
         DataTable dt = new DataTable();
         dt = access.GreatDs(Sqlstr).Tables[0];
+        proname.Items.Clear();
         if (dt.Rows.Count > 0)
         {
             foreach (DataRow dr in dt.Rows)

@@ -69,8 +69,8 @@ public partial class priretra_shop_topic_add : System.Web.UI.Page
         string sqlShoplca;
         if (this.Request.QueryString["tid"] != null)
         {
-            sqlShoplca = "update DB_Topic set topic='" + re.replace(topic.Value) + "',topicopen=" + NumberValue(topicopen.SelectedValue) + ",topictitle='" + re.replace(topictitle.Value) + "',topicpage=" + NumberValue(topicpage.Value) + ",topicorder=" + NumberValue(topicorder.Value) + ",isnew=" + isnew.Checked + ",visible=" + visible.Checked + ",pic='" + re.replace(pic.Text) + "',picurl='" + re.replace(picurl.Value) + "',isflash=" + isflash.Checked + ",location=" + NumberValue(location.SelectedValue) + ",languages=" + info.languages("") + " where topicid=" + TopicId() + "";
-            access.DoSql(sqlShoplca);
+            sqlShoplca = "update DB_Topic set topic='" + re.replace(topic.Value) + "',topicopen=" + NumberValue(topicopen.SelectedValue) + ",topictitle='" + re.replace(topictitle.Value) + "',topicpage=" + NumberValue(topicpage.Value) + ",topicorder=" + NumberValue(topicorder.Value) + ",isnew=" + isnew.Checked + ",visible=" + visible.Checked + ",pic='" + re.replace(pic.Text) + "',picurl='" + re.replace(picurl.Value) + "',isflash=" + isflash.Checked + ",location=" + NumberValue(location.SelectedValue) + ",languages=" + info.languages("") + ",time1=?,time2=? where topicid=" + TopicId() + "";
+            access.DoSql(sqlShoplca, time1.Value, time2.Value);
             Response.Write("<script language='javascript'>alert('专题信息修改成功');window.location.href='topic.aspx';</script>");
             Response.End();
         }
@@ -88,8 +88,8 @@ public partial class priretra_shop_topic_add : System.Web.UI.Page
             {
                 aa = 1;
             }
-            sqlShoplca = "insert into DB_Topic (topicid,topic,topicopen,topictitle,topicpage,topicorder,isnew,visible,pic,picurl,isflash,location,languages) values (" + aa.ToString() + ",'" + re.replace(topic.Value) + "'," + NumberValue(topicopen.SelectedValue) + ",'" + re.replace(topictitle.Value) + "'," + NumberValue(topicpage.Value) + "," + NumberValue(topicorder.Value) + "," + isnew.Checked + "," + visible.Checked + ",'" + re.replace(pic.Text) + "','" + re.replace(picurl.Value) + "'," + isflash.Checked + "," + NumberValue(location.SelectedValue) + "," + info.languages("") + ")";
-            access.DoSql(sqlShoplca);
+            sqlShoplca = "insert into DB_Topic (topicid,topic,topicopen,topictitle,topicpage,topicorder,isnew,visible,pic,picurl,isflash,location,languages,time1,time2) values (" + aa.ToString() + ",'" + re.replace(topic.Value) + "'," + NumberValue(topicopen.SelectedValue) + ",'" + re.replace(topictitle.Value) + "'," + NumberValue(topicpage.Value) + "," + NumberValue(topicorder.Value) + "," + isnew.Checked + "," + visible.Checked + ",'" + re.replace(pic.Text) + "','" + re.replace(picurl.Value) + "'," + isflash.Checked + "," + NumberValue(location.SelectedValue) + "," + info.languages("") + ",?,?)";
+            access.DoSql(sqlShoplca, time1.Value, time2.Value);
             if (isflash.Checked)
             {
                 sqlShoplca = "insert into DB_Flash (flashname,flashpic,flashurl,visible,topicid,modelid) values ('" + re.replace(topic.Value) + "','" + re.replace(pic.Text) + "','" + re.replace(picurl.Value) + "?topic_id=" + aa.ToString() + "',1," + aa.ToString() + "," + info.model("") + ")";

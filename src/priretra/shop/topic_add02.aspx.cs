@@ -203,7 +203,7 @@ public partial class priretra_shop_topic_add02 : System.Web.UI.Page
                 sqlTopicpro = "insert into DB_Topicpro (topicid,proid) values (" + TopicId() + "," + NumberValue(lbRight.Items[i].Value) + ")";
                 access.DoSql(sqlTopicpro);
             }
-            Response.Write("<script language='javascript'>window.location.href='topic_add02.aspx?tid=" + Request.QueryString["tid"] + "';</script>");
+            Response.Write("<script language='javascript'>window.location.href='topic_add02.aspx?tid=" + TopicId() + "';</script>");
             Response.End();
         }
 

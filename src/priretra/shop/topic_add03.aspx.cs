@@ -39,7 +39,10 @@ public partial class priretra_shop_topic_add03 : System.Web.UI.Page
         string sqlTopic = "select top 1 * from DB_Topic where topicid=" + TopicId();
         DataTable dtTopic = new DataTable();
         dtTopic = access.GreatDs(sqlTopic).Tables[0];
-        FCKeditor1.Value = dtTopic.Rows[0]["content"].ToString(); ;
+        if (dtTopic.Rows.Count > 0)
+        {
+            FCKeditor1.Value = dtTopic.Rows[0]["content"].ToString(); ;
+        }
     }
     protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
@@ -47,7 +50,7 @@ public partial class priretra_shop_topic_add03 : System.Web.UI.Page
         {
             string sqltopic = "update DB_Topic set content='" + FCKeditor1.Value.Replace("'", "''") + "' where topicid=" + TopicId() + "";
             access.DoSql(sqltopic);
-            Response.Write("<script language='javascript'>alert('专题介绍修改成功');window.location.href='topic_add03.aspx?tid=" + Request.QueryString["tid"] + "';</script>");
+            Response.Write("<script language='javascript'>alert('专题介绍修改成功');window.location.href='topic_add03.aspx?tid=" + TopicId() + "';</script>");
             Response.End();
         }
     }
