@@ -66,34 +66,33 @@ public partial class priretra_shop_topic_add : System.Web.UI.Page
     }
     protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
-        string sqlShoplca;
+        string sqlTopic;
         if (this.Request.QueryString["tid"] != null)
         {
-            sqlShoplca = "update DB_Topic set topic='" + re.replace(topic.Value) + "',topicopen=" + NumberValue(topicopen.SelectedValue) + ",topictitle='" + re.replace(topictitle.Value) + "',topicpage=" + NumberValue(topicpage.Value) + ",topicorder=" + NumberValue(topicorder.Value) + ",isnew=" + isnew.Checked + ",visible=" + visible.Checked + ",pic='" + re.replace(pic.Text) + "',picurl='" + re.replace(picurl.Value) + "',isflash=" + isflash.Checked + ",location=" + NumberValue(location.SelectedValue) + ",languages=" + info.languages("") + ",time1=?,time2=? where topicid=" + TopicId() + "";
-            access.DoSql(sqlShoplca, time1.Value, time2.Value);
+            sqlTopic = "update DB_Topic set topic='" + re.replace(topic.Value) + "',topicopen=" + NumberValue(topicopen.SelectedValue) + ",topictitle='" + re.replace(topictitle.Value) + "',topicpage=" + NumberValue(topicpage.Value) + ",topicorder=" + NumberValue(topicorder.Value) + ",isnew=" + isnew.Checked + ",visible=" + visible.Checked + ",pic='" + re.replace(pic.Text) + "',picurl='" + re.replace(picurl.Value) + "',isflash=" + isflash.Checked + ",location=" + NumberValue(location.SelectedValue) + ",languages=" + info.languages("") + ",time1=?,time2=? where topicid=" + TopicId() + "";
+            access.DoSql(sqlTopic, time1.Value, time2.Value);
             Response.Write("<script language='javascript'>alert('专题信息修改成功');window.location.href='topic.aspx';</script>");
             Response.End();
         }
         else
         {
-            sqlShoplca = "select * from DB_Topic order by topicid desc";
-            DataTable dtShoplca = new DataTable();
-            dtShoplca = access.GreatDs(sqlShoplca).Tables[0];
-            long aa;
-            if (dtShoplca.Rows.Count > 0)
+            sqlTopic = "select * from DB_Topic order by topicid desc";
+            DataTable dtTopic = access.GreatDs(sqlTopic).Tables[0];
+            long topicid;
+            if (dtTopic.Rows.Count > 0)
             {
-                aa = Convert.ToInt32(dtShoplca.Rows[0]["topicid"]) + 1;
+                topicid = Convert.ToInt32(dtTopic.Rows[0]["topicid"]) + 1;
             }
             else
             {
-                aa = 1;
+                topicid = 1;
             }
-            sqlShoplca = "insert into DB_Topic (topicid,topic,topicopen,topictitle,topicpage,topicorder,isnew,visible,pic,picurl,isflash,location,languages,time1,time2) values (" + aa.ToString() + ",'" + re.replace(topic.Value) + "'," + NumberValue(topicopen.SelectedValue) + ",'" + re.replace(topictitle.Value) + "'," + NumberValue(topicpage.Value) + "," + NumberValue(topicorder.Value) + "," + isnew.Checked + "," + visible.Checked + ",'" + re.replace(pic.Text) + "','" + re.replace(picurl.Value) + "'," + isflash.Checked + "," + NumberValue(location.SelectedValue) + "," + info.languages("") + ",?,?)";
-            access.DoSql(sqlShoplca, time1.Value, time2.Value);
+            sqlTopic = "insert into DB_Topic (topicid,topic,topicopen,topictitle,topicpage,topicorder,isnew,visible,pic,picurl,isflash,location,languages,time1,time2) values (" + topicid.ToString() + ",'" + re.replace(topic.Value) + "'," + NumberValue(topicopen.SelectedValue) + ",'" + re.replace(topictitle.Value) + "'," + NumberValue(topicpage.Value) + "," + NumberValue(topicorder.Value) + "," + isnew.Checked + "," + visible.Checked + ",'" + re.replace(pic.Text) + "','" + re.replace(picurl.Value) + "'," + isflash.Checked + "," + NumberValue(location.SelectedValue) + "," + info.languages("") + ",?,?)";
+            access.DoSql(sqlTopic, time1.Value, time2.Value);
             if (isflash.Checked)
             {
-                sqlShoplca = "insert into DB_Flash (flashname,flashpic,flashurl,visible,topicid,modelid) values ('" + re.replace(topic.Value) + "','" + re.replace(pic.Text) + "','" + re.replace(picurl.Value) + "?topic_id=" + aa.ToString() + "',1," + aa.ToString() + "," + info.model("") + ")";
-                access.DoSql(sqlShoplca);
+                sqlTopic = "insert into DB_Flash (flashname,flashpic,flashurl,visible,topicid,modelid) values ('" + re.replace(topic.Value) + "','" + re.replace(pic.Text) + "','" + re.replace(picurl.Value) + "?topic_id=" + topicid.ToString() + "',1," + topicid.ToString() + "," + info.model("") + ")";
+                access.DoSql(sqlTopic);
             }
             Response.Write("<script language='javascript'>alert('专题信息添加成功');window.location.href='topic_add.aspx';</script>");
             Response.End();
