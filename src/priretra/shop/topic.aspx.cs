@@ -38,27 +38,27 @@ public partial class priretra_shop_topic : System.Web.UI.Page
         if (Request.QueryString["tid"] != null && Request.QueryString["action"] != null)
         {
             string sqlShoperate;
-            if (Request.QueryString["action"].ToString() == "yes1")
+            if (Request.QueryString["action"] == "yes1")
             {
                 sqlShoperate = "update DB_Topic set visible=0 where topicid=" + TopicId() + "";
                 access.DoSql(sqlShoperate);
             }
-            if (Request.QueryString["action"].ToString() == "no1")
+            if (Request.QueryString["action"] == "no1")
             {
                 sqlShoperate = "update DB_Topic set visible=1 where topicid=" + TopicId() + "";
                 access.DoSql(sqlShoperate);
             }
-            if (Request.QueryString["action"].ToString() == "yes2")
+            if (Request.QueryString["action"] == "yes2")
             {
                 sqlShoperate = "update DB_Topic set isnew=0 where topicid=" + TopicId() + "";
                 access.DoSql(sqlShoperate);
             }
-            if (Request.QueryString["action"].ToString() == "no2")
+            if (Request.QueryString["action"] == "no2")
             {
                 sqlShoperate = "update DB_Topic set isnew=1 where topicid=" + TopicId() + "";
                 access.DoSql(sqlShoperate);
             }
-            if (Request.QueryString["action"].ToString() == "del")
+            if (Request.QueryString["action"] == "del")
             {
                 sqlShoperate = "delete from DB_Topic where topicid=" + TopicId() + "";
                 access.DoSql(sqlShoperate);
@@ -70,8 +70,7 @@ public partial class priretra_shop_topic : System.Web.UI.Page
     private void GridViewBind(string Sqlsort)
     {
         string sqlShoperate = "select * from DB_Topic where languages=" + info.languages("") + "";
-        DataTable dtShoperate = new DataTable();
-        dtShoperate = access.GreatDs(sqlShoperate).Tables[0];
+        DataTable dtShoperate = access.GreatDs(sqlShoperate).Tables[0];
         GridView1.DataSource = dtShoperate.DefaultView;
         GridView1.DataBind();
         LblCurrentIndex.Text = "当前第 " + (GridView1.PageIndex + 1).ToString() + "页";
@@ -118,8 +117,7 @@ public partial class priretra_shop_topic : System.Web.UI.Page
     {
         if (e.Row.RowType == DataControlRowType.Header || e.Row.RowType == DataControlRowType.DataRow)
         {
-            CheckBox chbx = new CheckBox();
-            chbx = ((CheckBox)e.Row.FindControl("CheckBox1"));
+            CheckBox chbx = (CheckBox)e.Row.FindControl("CheckBox1");
             if (chbx != null)
             {
                 if (e.Row.RowType == DataControlRowType.DataRow)
@@ -149,8 +147,7 @@ public partial class priretra_shop_topic : System.Web.UI.Page
     }
     protected void GridView1_Sorting(object sender, GridViewSortEventArgs e)//排序
     {
-        string Sqlsort = "";
-        Sqlsort = "select * from DB_Topic where languages=" + info.languages("") + "";
+        string Sqlsort = "select * from DB_Topic where languages=" + info.languages("") + "";
         GridViewBind(Sqlsort); 
     }
     protected void DropDownList1_SelectedIndexChanged(object sender, EventArgs e)
