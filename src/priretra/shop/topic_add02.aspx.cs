@@ -47,12 +47,11 @@ public partial class priretra_shop_topic_add02 : System.Web.UI.Page
     }
     private void Bind()
     {
-        string sqlShoploca = "select * from DB_Pinpai where visible=true order by pinpaiorder";
-        DataTable dtShoploca = new DataTable();
-        dtShoploca = access.GreatDs(sqlShoploca).Tables[0];
-        if (dtShoploca.Rows.Count > 0)
+        string sqlPinpai = "select * from DB_Pinpai where visible=true order by pinpaiorder";
+        DataTable dtPinpai = access.GreatDs(sqlPinpai).Tables[0];
+        if (dtPinpai.Rows.Count > 0)
         {
-            foreach (DataRow row in dtShoploca.Rows)
+            foreach (DataRow row in dtPinpai.Rows)
             {
                 propinpai.Items.Add(new ListItem(row["pinpainame"].ToString(), row["pinpaiid"].ToString()));
             }
@@ -62,19 +61,17 @@ public partial class priretra_shop_topic_add02 : System.Web.UI.Page
     {
         string sqlTopicpro = "select * from DB_Topicpro where topicid=" + TopicId();
         string sqlShoperate;
-        DataTable dtTopicpro = new DataTable();
-        dtTopicpro = access.GreatDs(sqlTopicpro).Tables[0];
+        DataTable dtTopicpro = access.GreatDs(sqlTopicpro).Tables[0];
         if (dtTopicpro.Rows.Count > 0)
         {
             DataTable dtShoperate;
             foreach (DataRow row in dtTopicpro.Rows)
             {
                 sqlShoperate = "select top 1 * from DB_Shoppro where proid=" + row["proid"].ToString();
-                dtShoperate = new DataTable();
                 dtShoperate = access.GreatDs(sqlShoperate).Tables[0];
                 if (dtShoperate.Rows.Count > 0)
                 {
-                    this.lbRight.Items.Add(new ListItem(dtShoperate.Rows[0]["proname"].ToString() + "", row["proid"].ToString()));
+                    this.lbRight.Items.Add(new ListItem(dtShoperate.Rows[0]["proname"].ToString(), row["proid"].ToString()));
                 }
             }
         }
@@ -82,23 +79,22 @@ public partial class priretra_shop_topic_add02 : System.Web.UI.Page
     private void Display(string parentid, string space)//递归所有类绑定表
     {
         string sqlShoptype = "Select * From DB_Productclass Where parentid =" + parentid + " and classname<>'' Order By classorder";
-        DataTable dtShoptype = new DataTable();
-        dtShoptype = access.GreatDs(sqlShoptype).Tables[0];
+        DataTable dtShoptype = access.GreatDs(sqlShoptype).Tables[0];
         if (dtShoptype.Rows.Count > 0)
         {
             foreach (DataRow row in dtShoptype.Rows)
             {
-                this.typeid.Items.Add(new ListItem(space + "" + row["classname"].ToString() + "", "" + row["classid"].ToString() + ""));
+                this.typeid.Items.Add(new ListItem(space + row["classname"].ToString(), row["classid"].ToString()));
                 Display(row["classid"].ToString(), "|-" + space);
             }
         }
     }
     protected void btnToAllRight_Click(object sender, EventArgs e)
     {
-        string saleter = "";
+        string Btnflag = "";
         if (lbLeft.Items.Count > 0)
         {
-            AddItemFromSourceListBox(lbLeft, lbRight, saleter);
+            AddItemFromSourceListBox(lbLeft, lbRight, Btnflag);
         }
     }
     protected void btnToRight_Click(object sender, EventArgs e)
@@ -109,24 +105,24 @@ public partial class priretra_shop_topic_add02 : System.Web.UI.Page
             AddItemFromSourceListBox(lbLeft, lbRight, Btnflag);
         }
     }
-    private void AddItemFromSourceListBox(ListBox sourceBox, ListBox targetBox, string aa)
+    private void AddItemFromSourceListBox(ListBox sourceBox, ListBox targetBox, string Btnflag)
     {
-        string Btnflag = "0";
+        string flagThelb = "0";
         foreach (ListItem i in targetBox.Items)
         {
-            if (sourceBox.SelectedValue.ToString() == i.Value.ToString())
+            if (sourceBox.SelectedValue == i.Value)
             {
-                Btnflag = "1";
+                flagThelb = "1";
                 break;
             }
         }
-        if (aa.ToString() == "1") //只添加选中的商品
+        if (Btnflag == "1") //只添加选中的商品
         {
             foreach (ListItem item in sourceBox.Items)
             {
-                if (item.Selected && !targetBox.Items.Contains(item) && Btnflag.ToString() == "0")
+                if (item.Selected && !targetBox.Items.Contains(item) && flagThelb == "0")
                 {
-                    targetBox.Items.Add(new ListItem(item.Text, "" + sourceBox.SelectedValue.ToString() + ""));
+                    targetBox.Items.Add(new ListItem(item.Text, sourceBox.SelectedValue));
                 }
             }
         }
@@ -134,9 +130,9 @@ public partial class priretra_shop_topic_add02 : System.Web.UI.Page
         {
             foreach (ListItem item in sourceBox.Items)
             {
-                if (!targetBox.Items.Contains(item) && Btnflag.ToString() == "0")
+                if (!targetBox.Items.Contains(item) && flagThelb == "0")
                 {
-                    targetBox.Items.Add(new ListItem(item.Text, "" + item.Value + ""));
+                    targetBox.Items.Add(new ListItem(item.Text, item.Value));
                 }
             }
         }
@@ -193,7 +189,6 @@ public partial class priretra_shop_topic_add02 : System.Web.UI.Page
             {
                 DataTable dtTopicpro;
                 sqlproid = "Select * From DB_Topicpro Where topicid =" + TopicId() + " and proid=" + NumberValue(lbRight.Items[i].Value) + "";
-                dtTopicpro = new DataTable();
                 dtTopicpro = access.GreatDs(sqlproid).Tables[0];
                 if (dtTopicpro.Rows.Count > 0)
                 {
@@ -212,21 +207,19 @@ public partial class priretra_shop_topic_add02 : System.Web.UI.Page
     {
         string flagThelb = "0";
         string sqlShoperate = "select * from DB_Shoppro where visible=true ";
-        if (typeid.SelectedValue.ToString() != "0")
+        if (typeid.SelectedValue != "0")
         {
             sqlShoperate += " and typeid=" + NumberValue(typeid.SelectedValue) + "";
         }
-        if (propinpai.SelectedValue.ToString() != "0")
+        if (propinpai.SelectedValue != "0")
         {
             sqlShoperate += " and propinpai=" + NumberValue(propinpai.SelectedValue) + "";
         }
-        if (re.replace(keyname.Value.ToString()) != "")
+        if (re.replace(keyname.Value) != "")
         {
-            sqlShoperate += " and (proname like '%" + re.replace(keyname.Value.ToString()) + "%' or procode like '%" + re.replace(keyname.Value.ToString()) + "%')";
+            sqlShoperate += " and (proname like '%" + re.replace(keyname.Value) + "%' or procode like '%" + re.replace(keyname.Value) + "%')";
         }
-        DataTable dtShoperate;
-        dtShoperate = new DataTable();
-        dtShoperate = access.GreatDs(sqlShoperate).Tables[0];
+        DataTable dtShoperate = access.GreatDs(sqlShoperate).Tables[0];
         if (dtShoperate.Rows.Count > 0)
         {
             foreach (DataRow row in dtShoperate.Rows)
@@ -234,13 +227,13 @@ public partial class priretra_shop_topic_add02 : System.Web.UI.Page
                 flagThelb = "0";
                 for (int i = 0; i < this.lbLeft.Items.Count; i++)
                 {
-                    if (row["proid"].ToString() == lbLeft.Items[i].Value.ToString())
+                    if (row["proid"].ToString() == lbLeft.Items[i].Value)
                     {
                         flagThelb = "1";
                         break;
                     }
                 }
-                if (flagThelb.ToString() == "0")
+                if (flagThelb == "0")
                 {
                     lbLeft.Items.Add(new ListItem(row["proname"].ToString(), row["proid"].ToString()));
                 }
