@@ -40,8 +40,7 @@ public partial class priretra_shop_addwholesale : System.Web.UI.Page
         DataList2.DataBind();
 
         string Sqlstr1 = "select * from DB_Wholesale where wholesaleid=" + wid + "";
-        DataTable dt1 = new DataTable();
-        dt1 = access.GreatDs(Sqlstr1).Tables[0];
+        DataTable dt1 = access.GreatDs(Sqlstr1).Tables[0];
         if (dt1.Rows.Count > 0)
         {
             visible.Checked = (Boolean)dt1.Rows[0]["visible"];
@@ -51,8 +50,7 @@ public partial class priretra_shop_addwholesale : System.Web.UI.Page
                 return;
             }
             string Sqlproid = "select * from DB_Shoppro where proid=" + proid + "";
-            DataTable dtproid = new DataTable();
-            dtproid = access.GreatDs(Sqlproid).Tables[0];
+            DataTable dtproid = access.GreatDs(Sqlproid).Tables[0];
             if (dtproid.Rows.Count > 0)
             {
                 proname.Items.Add(new ListItem(dtproid.Rows[0]["proname"].ToString(), dtproid.Rows[0]["proid"].ToString()));
@@ -73,7 +71,7 @@ public partial class priretra_shop_addwholesale : System.Web.UI.Page
         {
             return;
         }
-        long pointcount;
+        long wholesaleid;
         long proid;
         if (!long.TryParse(proname.SelectedValue, out proid))
         {
@@ -81,15 +79,14 @@ public partial class priretra_shop_addwholesale : System.Web.UI.Page
         }
 
         string Sqlstr = "select * from DB_Wholesale order by wholesaleid desc";
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(Sqlstr).Tables[0];
+        DataTable dt = access.GreatDs(Sqlstr).Tables[0];
         if (dt.Rows.Count > 0)
         {
-            pointcount = Convert.ToInt32(dt.Rows[0]["wholesaleid"]) + 1;
+            wholesaleid = Convert.ToInt32(dt.Rows[0]["wholesaleid"]) + 1;
         }
         else
         {
-            pointcount = 1;
+            wholesaleid = 1;
         }
         string rankid = "";
         foreach (string part in (Request.Form["rankid"] ?? "").Split(','))
@@ -102,26 +99,26 @@ public partial class priretra_shop_addwholesale : System.Web.UI.Page
         }
         if (Request.QueryString["wid"] != null)
         {
-            pointcount = wid;
+            wholesaleid = wid;
             access.DoSql("update DB_Wholesale set proid=?,rankid=?,visible=? where wholesaleid=?", proid, rankid, visible.Checked, wid);
             access.DoSql("update DB_sale set proid=? where wholesaleid=?", proid, wid);
         }
         else
         {
-            string sqlinsert = "insert into DB_Wholesale(wholesaleid,proid,rankid,visible) values(" + pointcount + "," + proid + ",'" + rankid + "'," + visible.Checked + ")";
+            string sqlinsert = "insert into DB_Wholesale(wholesaleid,proid,rankid,visible) values(" + wholesaleid + "," + proid + ",'" + rankid + "'," + visible.Checked + ")";
             access.DoSql(sqlinsert);
         }
 
-        //添加子类型和价格的succ
+        //添加批发的数量和价格
         string[] nums = Request.Form["text"].Split(',');
-        string[] types = Request.Form["text1"].Split(',');
+        string[] prices = Request.Form["text1"].Split(',');
         for (int i = 0; i < nums.Length; i++)
         {
             decimal num;
             decimal price;
-            if (nums[i].ToString() != "" && types[i].ToString() != "" && decimal.TryParse(nums[i], out num) && decimal.TryParse(types[i], out price))
+            if (nums[i] != "" && prices[i] != "" && decimal.TryParse(nums[i], out num) && decimal.TryParse(prices[i], out price))
             {
-                string childsql = "insert into DB_sale(wholesaleid,proid,nums,prices) values(" + pointcount + "," + proid + "," + nums[i] + "," + types[i] + ")";
+                string childsql = "insert into DB_sale(wholesaleid,proid,nums,prices) values(" + wholesaleid + "," + proid + "," + nums[i] + "," + prices[i] + ")";
                 access.DoSql(childsql);
             }
         }
@@ -133,8 +130,7 @@ public partial class priretra_shop_addwholesale : System.Web.UI.Page
         {
             Sqlstr = Sqlstr + " and (proname like '%" + re.replace(keyname.Value) + "%' or procode like '%" + re.replace(keyname.Value) + "%')";
         }
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(Sqlstr).Tables[0];
+        DataTable dt = access.GreatDs(Sqlstr).Tables[0];
         proname.Items.Clear();
         if (dt.Rows.Count > 0)
         {
