@@ -37,11 +37,10 @@ public partial class priretra_shop_topic_add03 : System.Web.UI.Page
     private void upbind()
     {
         string sqlTopic = "select top 1 * from DB_Topic where topicid=" + TopicId();
-        DataTable dtTopic = new DataTable();
-        dtTopic = access.GreatDs(sqlTopic).Tables[0];
+        DataTable dtTopic = access.GreatDs(sqlTopic).Tables[0];
         if (dtTopic.Rows.Count > 0)
         {
-            FCKeditor1.Value = dtTopic.Rows[0]["content"].ToString(); ;
+            FCKeditor1.Value = dtTopic.Rows[0]["content"].ToString();
         }
     }
     protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
