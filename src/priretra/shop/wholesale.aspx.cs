@@ -30,17 +30,17 @@ public partial class priretra_shop_wholesale : System.Web.UI.Page
             long wid;
             if (long.TryParse(Request.QueryString["wid"], out wid))
             {
-                if (Request.QueryString["action"].ToString() == "yes1")
+                if (Request.QueryString["action"] == "yes1")
                 {
                     strsql = "update DB_wholesale set visible=0 where wholesaleid=" + wid + "";
                     access.DoSql(strsql);
                 }
-                if (Request.QueryString["action"].ToString() == "no1")
+                if (Request.QueryString["action"] == "no1")
                 {
                     strsql = "update DB_wholesale set visible=1 where wholesaleid=" + wid + "";
                     access.DoSql(strsql);
                 }
-                if (Request.QueryString["action"].ToString() == "del")
+                if (Request.QueryString["action"] == "del")
                 {
                     strsql = "delete from DB_wholesale where wholesaleid=" + wid + "";
                     access.DoSql(strsql);
@@ -56,8 +56,7 @@ public partial class priretra_shop_wholesale : System.Web.UI.Page
     private void GridViewBind(String Sqlsort)
     {
         string Sqlstr = "select * from DB_wholesale";
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(Sqlstr).Tables[0];
+        DataTable dt = access.GreatDs(Sqlstr).Tables[0];
         GridView1.DataSource = dt.DefaultView;
         GridView1.DataBind();
         //记录，页数实现
@@ -107,8 +106,7 @@ public partial class priretra_shop_wholesale : System.Web.UI.Page
     {
         if (e.Row.RowType == DataControlRowType.DataRow || e.Row.RowType == DataControlRowType.Header)
         {
-            CheckBox cb = new CheckBox();
-            cb = (CheckBox)e.Row.FindControl("CheckBox1");
+            CheckBox cb = (CheckBox)e.Row.FindControl("CheckBox1");
             if (cb != null)
             {
                 if (e.Row.RowType == DataControlRowType.DataRow)
@@ -119,8 +117,7 @@ public partial class priretra_shop_wholesale : System.Web.UI.Page
                     if (long.TryParse(e.Row.Cells[1].Text, out proid))
                     {
                         Sqlstr = "select top 1 * from DB_shoppro where proid=" + proid;
-                        DataTable dtshop = new DataTable();
-                        dtshop = access.GreatDs(Sqlstr).Tables[0];
+                        DataTable dtshop = access.GreatDs(Sqlstr).Tables[0];
                         if (dtshop.Rows.Count > 0)
                         {
                             e.Row.Cells[1].Text = dtshop.Rows[0]["proname"].ToString();
@@ -128,7 +125,7 @@ public partial class priretra_shop_wholesale : System.Web.UI.Page
                     }
 
                     //会员等级绑定
-                    string rankids = RankIdList(e.Row.Cells[2].Text.ToString());
+                    string rankids = RankIdList(e.Row.Cells[2].Text);
                     DataTable dt = new DataTable();
                     if (rankids.Length > 0)
                     {
@@ -179,8 +176,7 @@ public partial class priretra_shop_wholesale : System.Web.UI.Page
     }
     protected void GridView1_Sorting(object sender, GridViewSortEventArgs e)
     {
-        string Sqlsort = "";
-        Sqlsort = "select * from DB_wholesale";
+        string Sqlsort = "select * from DB_wholesale";
         GridViewBind(Sqlsort);
     }
     protected void DropDownList1_SelectedIndexChanged(object sender, EventArgs e)
